@@ -1,0 +1,5 @@
+namespace SkinControl
+{
+    //委托
+    public delegate void QHSHDelegate(object sender);
+}

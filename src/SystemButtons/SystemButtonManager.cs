@@ -1,0 +1,498 @@
+using System;
+using System.Configuration;
+using System.Diagnostics;
+using System.Drawing;
+using System.Reflection;
+using System.Windows.Forms;
+using SkinControl;
+
+namespace SystemButtons
+{
+    [DefaultMember("Item")]
+    internal class SystemButtonManager : IDisposable
+    {
+        // Fields
+
+        #region 私有变量
+
+        private QHSHDelegate commandExecuted;
+        private FormEx formEx;
+        /// <summary>
+        /// Slots are fixed: 0 close, 1 maximize, 2 contact, 3 minimize, 4 upgrade. GetMouseButton
+        /// returns these indexes, and callers rely on this order.
+        /// </summary>
+        private SystemButton[] listButton = new SystemButton[5];
+        private bool mouseDown;
+
+        #endregion 私有变量
+
+        // Methods
+
+        #region 公共函数
+
+        public SystemButtonManager(FormEx form)
+        {
+            this.formEx = form;
+            this.createButton(this.formEx.ShowClose, this.formEx.ShowMax, this.formEx.ShowMin, this.formEx.ShowQQ, this.formEx.IsQHSH);
+        }
+
+        /// <summary>
+        /// Handlers are combined into a multicast delegate. Adding the same handler twice makes it
+        /// run twice per click.
+        /// </summary>
+        public void AddCommandExecuted(QHSHDelegate handler)
+        {
+            this.commandExecuted = (QHSHDelegate)Delegate.Combine(this.commandExecuted, handler);
+        }
+
+        public void RemoveCommandExecuted(QHSHDelegate handler)
+        {
+            this.commandExecuted = (QHSHDelegate)Delegate.Remove(this.commandExecuted, handler);
+        }
+
+        #region 私有函数
+
+        private void createButton(bool showClose, bool showMax, bool showMin, bool showQQ, bool showQHSH)
+        {
+            Rectangle rectangle;
+            SystemButton button = new SystemButton();
+            this.listButton[0] = button;
+            button.ToolTip = "关&amp;闭";
+            button.NormalImg = RenderHelper.GetImageFormResourceStream("SkinControl.Resource.FormButton.close_normal.png");
+            button.HighLightImg = RenderHelper.GetImageFormResourceStream("SkinControl.Resource.FormButton.close_highLight.png");
+            button.DownImg = RenderHelper.GetImageFormResourceStream("SkinControl.Resource.FormButton.close_down.png");
+            // Buttons are laid out right to left from the form's right edge at y = -1. For
+            // example, a 400 px form with a 30 px close image puts close at x = 370.
+            button.LocationRect = new Rectangle(this.formEx.Width - button.NormalImg.Width, -1, button.NormalImg.Width, button.NormalImg.Height);
+            button.OnMouseDownEvent += new MouseDownEventHandler(this.btnClose_DownEvent);
+            SystemButton button2 = new SystemButton();
+            this.listButton[1] = button2;
+            button2.ToolTip = "最大化";
+            button2.NormalImg = RenderHelper.GetImageFormResourceStream("SkinControl.Resource.FormButton.max_normal.png");
+            button2.HighLightImg = RenderHelper.GetImageFormResourceStream("SkinControl.Resource.FormButton.max_highLight.png");
+            button2.DownImg = RenderHelper.GetImageFormResourceStream("SkinControl.Resource.FormButton.max_down.png");
+            button2.OnMouseDownEvent += new MouseDownEventHandler(this.btnMax_DownEvent);
+            // Maximize gets a position only when close is shown. Otherwise it stays
+            // Rectangle.Empty, so it is neither drawn nor hit-tested.
+            if (showClose)
+            {
+                rectangle = button.LocationRect;
+                button2.LocationRect = new Rectangle(rectangle.X - button2.NormalImg.Width, -1, button2.NormalImg.Width, button2.NormalImg.Height);
+            }
+            else
+            {
+                button2.LocationRect = Rectangle.Empty;
+            }
+            SystemButton button3 = new SystemButton();
+            this.listButton[2] = button3;
+            button3.ToolTip = "点击联系我QQ";
+            button3.LocationRect = Rectangle.Empty;
+            button3.NormalImg = RenderHelper.GetImageFormResourceStream("SkinControl.Resource.FormButton.qq_normal.png");
+            button3.HighLightImg = RenderHelper.GetImageFormResourceStream("SkinControl.Resource.FormButton.qq_highLight.png");
+            button3.DownImg = RenderHelper.GetImageFormResourceStream("SkinControl.Resource.FormButton.qq_down.png");
+            button3.OnMouseDownEvent += new MouseDownEventHandler(this.btnQQ_DownEvent);
+            // The contact button sits left of maximize when maximize is shown, and left of close
+            // otherwise. With 30 px images on a 400 px form this gives 310 or 340.
+            if (showMax)
+            {
+                rectangle = button2.LocationRect;
+                button3.LocationRect = new Rectangle(rectangle.X - button3.NormalImg.Width, -1, button3.NormalImg.Width, button3.NormalImg.Height);
+            }
+            else
+            {
+                rectangle = button.LocationRect;
+                button3.LocationRect = new Rectangle(rectangle.X - button3.NormalImg.Width, -1, button3.NormalImg.Width, button3.NormalImg.Height);
+            }
+            SystemButton button4 = new SystemButton();
+            this.listButton[3] = button4;
+            // The minimize x starts at the close button's left edge and moves left once for each
+            // preceding button that is shown, then by its own width.
+            rectangle = button.LocationRect;
+            int x = rectangle.X;
+            if (showMax)
+            {
+                x -= button2.NormalImg.Width;
+            }
+            if (showMin)
+            {
+                x -= button3.NormalImg.Width;
+            }
+            button4.ToolTip = "缩放到任务栏";
+            button4.NormalImg = RenderHelper.GetImageFormResourceStream("SkinControl.Resource.FormButton.min_normal.png");
+            button4.HighLightImg = RenderHelper.GetImageFormResourceStream("SkinControl.Resource.FormButton.min_highLight.png");
+            button4.DownImg = RenderHelper.GetImageFormResourceStream("SkinControl.Resource.FormButton.min_normal.png");
+            button4.OnMouseDownEvent += new MouseDownEventHandler(this.btnMin_DownEvent);
+            x -= button4.NormalImg.Width;
+            button4.LocationRect = new Rectangle(x, -1, button4.NormalImg.Width, button4.NormalImg.Height);
+            SystemButton temp2 = new SystemButton();
+            this.listButton[4] = temp2;
+            temp2.OnMouseDownEvent += new MouseDownEventHandler(this.btnQHSH_DownEvent);
+            // The upgrade x is built the same way as minimize, stepping left for each shown button
+            // before it.
+            rectangle = button.LocationRect;
+            int num2 = rectangle.X;
+            if (showMax)
+            {
+                num2 -= button2.NormalImg.Width;
+            }
+            if (showMin)
+            {
+                num2 -= button3.NormalImg.Width;
+            }
+            if (showQQ)
+            {
+                num2 -= button4.NormalImg.Width;
+            }
+            this.listButton[4] = temp2;
+            temp2.ToolTip = "升级有两种方式，第一个是直接点击官网地址，另一个是打开给您的升级包完成升级！";
+            temp2.NormalImg = RenderHelper.GetImageFormResourceStream("SkinControl.Resource.FormButton.refresh_normal.png");
+            temp2.HighLightImg = RenderHelper.GetImageFormResourceStream("SkinControl.Resource.FormButton.refresh_highLight.png");
+            temp2.DownImg = RenderHelper.GetImageFormResourceStream("SkinControl.Resource.FormButton.refresh_normal.png");
+            temp2.LocationRect = new Rectangle(num2, -1, temp2.NormalImg.Width, temp2.NormalImg.Height);
+        }
+
+        #endregion 私有函数
+
+        #endregion 公共函数
+
+        #region 事件
+
+        /// <summary>
+        /// On a form with IssamllFrom set, closing only hides it, so it can be shown again.
+        /// Otherwise the form is closed.
+        /// </summary>
+        private void btnClose_DownEvent(object owner)
+        {
+            if (this.formEx.IssamllFrom)
+            {
+                this.formEx.Hide();
+            }
+            else
+            {
+                this.formEx.Close();
+            }
+        }
+
+        private void btnMax_DownEvent(object owner)
+        {
+            if (this.formEx.WindowState == FormWindowState.Maximized)
+            {
+                this.formEx.WindowState = FormWindowState.Normal;
+            }
+            else
+            {
+                this.formEx.WindowState = FormWindowState.Maximized;
+            }
+        }
+
+        private void btnMin_DownEvent(object owner)
+        {
+            this.formEx.WindowState = FormWindowState.Minimized;
+        }
+
+        /// <summary>
+        /// Forwards the button as owner to every handler combined through AddCommandExecuted.
+        /// </summary>
+        private void btnQHSH_DownEvent(object owner)
+        {
+            this.commandExecuted(owner);
+        }
+
+        /// <summary>
+        /// Nothing happens unless the configured contact link exists and is non-empty.
+        /// Process.Start hands the string to the shell, which opens it with its default handler.
+        /// </summary>
+        private void btnQQ_DownEvent(object owner)
+        {
+            if (ConfigurationManager.AppSettings[KeyNames.QQ_URL] != null)
+            {
+                string str = ConfigurationManager.AppSettings[KeyNames.QQ_URL].ToString();
+                if (!string.IsNullOrEmpty(str))
+                {
+                    Process.Start(str);
+                }
+            }
+        }
+
+        #endregion 事件
+
+        #region 属性
+
+        #region 公共属性
+
+        public SystemButtonState GetButtonState(int n)
+        {
+            return this.Buttons()[n].State;
+        }
+
+        /// <summary>
+        /// Repaints only when the state actually changes, and then invalidates just that button's
+        /// rectangle rather than the whole form. The null check covers calls made after Dispose.
+        /// </summary>
+        public void SetButtonState(int n, SystemButtonState value)
+        {
+            if (this.Buttons()[n].State != value)
+            {
+                this.Buttons()[n].State = value;
+                if (this.formEx != null)
+                {
+                    this.ChangeButtonRect(this.Buttons()[n].LocationRect);
+                }
+            }
+        }
+
+        public SystemButton[] Buttons()
+        {
+            return this.listButton;
+        }
+
+        #endregion 公共属性
+
+        #endregion 属性
+
+        #region 公共函数
+
+        public void DrawButtons(Graphics g)
+        {
+            for (int i = 0; i < this.Buttons().Length; i++)
+            {
+                // Rectangle.Empty marks a hidden button, so it is skipped.
+                if (this.Buttons()[i].LocationRect != Rectangle.Empty)
+                {
+                    switch (this.GetButtonState(i))
+                    {
+                        case SystemButtonState.Normal:
+                        // DownLeave means the button was pressed and the pointer then moved off
+                        // it. It draws as normal until the pointer comes back.
+                        case SystemButtonState.DownLeave:
+                            g.DrawImage(this.Buttons()[i].NormalImg, this.Buttons()[i].LocationRect, new Rectangle(0, 0, this.Buttons()[i].NormalImg.Width, this.Buttons()[i].NormalImg.Height), GraphicsUnit.Pixel);
+                            break;
+
+                        case SystemButtonState.HighLight:
+                            g.DrawImage(this.Buttons()[i].HighLightImg, this.Buttons()[i].LocationRect, new Rectangle(0, 0, this.Buttons()[i].HighLightImg.Width, this.Buttons()[i].HighLightImg.Height), GraphicsUnit.Pixel);
+                            break;
+
+                        case SystemButtonState.Down:
+                            g.DrawImage(this.Buttons()[i].DownImg, this.Buttons()[i].LocationRect, new Rectangle(0, 0, this.Buttons()[i].DownImg.Width, this.Buttons()[i].DownImg.Height), GraphicsUnit.Pixel);
+                            break;
+                    }
+                }
+            }
+        }
+
+        public void HandleMouse(Point p, MouseOperate mouseOperate)
+        {
+            switch (mouseOperate)
+            {
+                case MouseOperate.Down:
+                    this.DoMouseDown(p);
+                    break;
+
+                case MouseOperate.Up:
+                    this.DoMouseUp(p);
+                    break;
+
+                case MouseOperate.Move:
+                    this.DoMouseMove(p);
+                    break;
+
+                case MouseOperate.Leave:
+                    this.DoMouseLevel();
+                    break;
+            }
+        }
+
+        #region 私有函数
+
+        private void ChangeButtonRect(Rectangle rect)
+        {
+            this.formEx.Invalidate(rect);
+        }
+
+        /// <summary>
+        /// A press on a button only marks it Down. Its action runs on release in DoMouseUp. A press
+        /// anywhere else on the caption starts dragging the window.
+        /// </summary>
+        private void DoMouseDown(Point point)
+        {
+            int index = this.GetMouseButton(point);
+            if (index != -1)
+            {
+                this.mouseDown = true;
+                this.SetButtonState(index, SystemButtonState.Down);
+            }
+            else
+            {
+                RenderHelper.MoveWindow(this.formEx);
+            }
+        }
+
+        /// <summary>
+        /// When the pointer leaves, a pressed button keeps its pressed status as DownLeave so it
+        /// can still be reactivated. Every other button returns to normal.
+        /// </summary>
+        private void DoMouseLevel()
+        {
+            for (int i = 0; i < this.Buttons().Length; i++)
+            {
+                if (this.GetButtonState(i) == SystemButtonState.Down)
+                {
+                    this.SetButtonState(i, SystemButtonState.DownLeave);
+                }
+                else
+                {
+                    this.SetButtonState(i, SystemButtonState.Normal);
+                }
+            }
+        }
+
+        /// <summary>
+        /// While no button is pressed, hovering highlights the button under the pointer. While a
+        /// button is pressed, hovering only turns DownLeave back into Down, so other buttons do not
+        /// light up during a drag.
+        /// </summary>
+        private void DoMouseMove(Point point)
+        {
+            string text = string.Empty;
+            bool flag = true;
+            int index = this.GetMouseButton(point);
+            if (index != -1)
+            {
+                flag = false;
+                if (!this.mouseDown)
+                {
+                    // The tooltip text is taken only when the button first becomes highlighted.
+                    // Further moves over the same button then leave the shown tooltip alone.
+                    if (this.GetButtonState(index) != SystemButtonState.HighLight)
+                    {
+                        text = this.Buttons()[index].ToolTip;
+                    }
+                    this.SetButtonState(index, SystemButtonState.HighLight);
+                }
+                else if (this.GetButtonState(index) == SystemButtonState.DownLeave)
+                {
+                    this.SetButtonState(index, SystemButtonState.Down);
+                }
+                // Every button other than the one under the pointer is reset, so at most one shows
+                // a hover or pressed look.
+                for (int i = 0; i < this.Buttons().Length; i++)
+                {
+                    if (i != index)
+                    {
+                        this.SetButtonState(i, SystemButtonState.Normal);
+                    }
+                }
+            }
+            else
+            {
+                for (int i = 0; i < this.Buttons().Length; i++)
+                {
+                    // Off all buttons with nothing pressed, everything returns to normal. With a
+                    // press active, only the Down button changes, to DownLeave.
+                    if (!this.mouseDown)
+                    {
+                        this.SetButtonState(i, SystemButtonState.Normal);
+                    }
+                    else if (this.GetButtonState(i) == SystemButtonState.Down)
+                    {
+                        this.SetButtonState(i, SystemButtonState.DownLeave);
+                    }
+                }
+            }
+            // The old tooltip is deactivated before the new text is shown.
+            if (text != string.Empty)
+            {
+                this.HintToolTip();
+                this.ShowToolTip(text);
+            }
+            // The flag stays true only when the pointer is over no button, so the tooltip is
+            // hidden there.
+            if (flag)
+            {
+                this.HintToolTip();
+            }
+        }
+
+        /// <summary>
+        /// The pressed flag clears on every release. The button's action fires only if the release
+        /// lands on a button that is still Down, meaning it was pressed and released in the same
+        /// place. Its state goes back to normal before the action runs, which matters because the
+        /// action may close or hide the form.
+        /// </summary>
+        private void DoMouseUp(Point point)
+        {
+            this.mouseDown = false;
+            int index = this.GetMouseButton(point);
+            if (index != -1)
+            {
+                if (this.GetButtonState(index) == SystemButtonState.Down)
+                {
+                    this.SetButtonState(index, SystemButtonState.Normal);
+                    this.Buttons()[index].OnMouseDown();
+                }
+            }
+            else
+            {
+                // A release outside all buttons resets states the same way as leaving the caption.
+                this.DoMouseLevel();
+            }
+        }
+
+        /// <summary>
+        /// Returns the index of the first visible button containing the point, or -1 when there is
+        /// none. Hidden buttons with an empty rectangle never match.
+        /// </summary>
+        private int GetMouseButton(Point p)
+        {
+            bool flag = false;
+            int num = 0;
+            foreach (SystemButton button in this.Buttons())
+            {
+                if ((button.LocationRect != Rectangle.Empty) && button.LocationRect.Contains(p))
+                {
+                    flag = true;
+                    break;
+                }
+                num++;
+            }
+            if (flag)
+            {
+                return num;
+            }
+            return -1;
+        }
+
+        private void HintToolTip()
+        {
+            if (this.formEx != null)
+            {
+                this.formEx.ToolTip.Active = false;
+            }
+        }
+
+        private void ShowToolTip(string text)
+        {
+            if (this.formEx != null)
+            {
+                this.formEx.ToolTip.Active = true;
+                this.formEx.ToolTip.SetToolTip(this.formEx, text);
+            }
+        }
+
+        #endregion 私有函数
+
+        #endregion 公共函数
+
+        #region IDisposable Members
+
+        /// <summary>
+        /// Drops only the form reference. Later state changes then skip repainting and tooltips.
+        /// </summary>
+        public void Dispose()
+        {
+            this.formEx = null;
+        }
+
+        #endregion IDisposable Members
+    }
+}
