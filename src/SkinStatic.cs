@@ -107,11 +107,11 @@ namespace SkinControl
             // rectangle.
             if (this.Checked)
             {
-                g.DrawImage(this.imageUncheck, rectImage);
+                g.DrawImage(this.imageChecked, rectImage);
             }
             else
             {
-                g.DrawImage(this.imageChecked, rectImage);
+                g.DrawImage(this.imageUncheck, rectImage);
             }
             g.DrawString(this.Text, this.Font, new SolidBrush(this.ForeColor), rectText);
         }

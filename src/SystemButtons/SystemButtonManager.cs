@@ -128,7 +128,7 @@ namespace SystemButtons
             this.listButton[4] = temp2;
             temp2.OnMouseDownEvent += new MouseDownEventHandler(this.btnQHSH_DownEvent);
             // The upgrade x is built the same way as minimize, stepping left for each shown button
-            // before it.
+            // before it, then by its own width.
             rectangle = button.LocationRect;
             int num2 = rectangle.X;
             if (showMax)
@@ -148,6 +148,7 @@ namespace SystemButtons
             temp2.NormalImg = RenderHelper.GetImageFormResourceStream("SkinControl.Resource.FormButton.refresh_normal.png");
             temp2.HighLightImg = RenderHelper.GetImageFormResourceStream("SkinControl.Resource.FormButton.refresh_highLight.png");
             temp2.DownImg = RenderHelper.GetImageFormResourceStream("SkinControl.Resource.FormButton.refresh_normal.png");
+            num2 -= temp2.NormalImg.Width;
             temp2.LocationRect = new Rectangle(num2, -1, temp2.NormalImg.Width, temp2.NormalImg.Height);
         }
 

@@ -62,6 +62,8 @@ namespace SkinControl.SkinControl.SkinControls.SkinDropDownMenu
             if (_isOpen)
             {
                 _isOpen = false;
+                // The rows lie on the form, outside this control, so the form repaints to clear them.
+                FindForm().Invalidate();
             }
             else { _isOpen = true; }
 
@@ -100,6 +102,10 @@ namespace SkinControl.SkinControl.SkinControls.SkinDropDownMenu
                 {
                     int counter = 0;
                     Graphics g = this.FindForm().CreateGraphics();
+                    // The form's Graphics is moved to this control's corner, so rows below it are
+                    // drawn below the control.
+                    Point origin = this.FindForm().PointToClient(this.PointToScreen(Point.Empty));
+                    g.TranslateTransform(origin.X, origin.Y);
                     
                     foreach (var value in Items)
                     {
