@@ -369,10 +369,10 @@ namespace SkinControl
                     textRect = new Rectangle(imageRect.Right + 3, 0, this.Width - imageRect.Right - 6, this.Height);
                     break;
                 case TextImageRelation.TextAboveImage:
-                    // The icon sits 3 pixels above the bottom edge. The text box runs from y = 3,
-                    // and its height is derived from the icon's top.
+                    // The icon sits 3 pixels above the bottom edge. The text box runs from y = 3
+                    // down to the icon's top.
                     imageRect = new Rectangle((this.Width - this.ImageWidth) / 2, this.Height - this.ImageWidth - 3, this.ImageWidth, this.ImageWidth);
-                    textRect = new Rectangle(0, 3, this.Width, this.Height - imageRect.Y - 3);
+                    textRect = new Rectangle(0, 3, this.Width, imageRect.Y - 3);
                     break;
                 case TextImageRelation.TextBeforeImage:
                     // The icon is placed 6 pixels from the right edge, at x = 68 - 16 - 6 = 46.

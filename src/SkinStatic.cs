@@ -113,7 +113,10 @@ namespace SkinControl
             {
                 g.DrawImage(this.imageUncheck, rectImage);
             }
-            g.DrawString(this.Text, this.Font, new SolidBrush(this.ForeColor), rectText);
+            using (SolidBrush brush = new SolidBrush(this.ForeColor))
+            {
+                g.DrawString(this.Text, this.Font, brush, rectText);
+            }
         }
 
         /// <summary>
@@ -131,6 +134,15 @@ namespace SkinControl
                 if (this.imageChecked != null)
                 {
                     this.imageChecked.Dispose();
+                }
+                //释放未被选中图片和圆图片。
+                if (this.imageUncheck != null)
+                {
+                    this.imageUncheck.Dispose();
+                }
+                if (this.imageCircle != null)
+                {
+                    this.imageCircle.Dispose();
                 }
                 //释放字体。
                 if (this.font != null)

@@ -90,6 +90,27 @@ namespace SkinControl.Tests
         }
 
         [Fact]
+        public void NoButtonCoversAnotherWhenMinimizeOrMaximizeIsOff()
+        {
+            using (TestForm form = new TestForm())
+            {
+                form.ShowMin = false;
+                form.Width = 500; // close 470, maximize 440, contact 410, minimize 380, upgrade 350
+                form.ClickAt(new Point(Upgrade.X + 100, Upgrade.Y));
+                Assert.Equal(1, form.Upgrades);
+                form.ClickAt(new Point(395, 8));
+                Assert.Equal(FormWindowState.Minimized, form.WindowState);
+            }
+            using (TestForm form = new TestForm())
+            {
+                form.ShowMax = false;
+                form.Width = 500; // maximize hidden: close 470, contact 440, minimize 410
+                form.ClickAt(new Point(Max.X + 100, Max.Y));
+                Assert.Equal(FormWindowState.Normal, form.WindowState);
+            }
+        }
+
+        [Fact]
         public void CloseOnlyHidesASmallForm()
         {
             using (TestForm form = new TestForm())

@@ -57,5 +57,34 @@ namespace SkinControl.Tests
                 Assert.NotEqual(Color.Purple.ToArgb(), bitmap.GetPixel(x + 17, y + 8).ToArgb());
             }
         }
+
+        [Fact]
+        public void TextAboveImageFillsTheSpaceAboveTheIcon()
+        {
+            SkinButton button = new SkinButton();
+            button.Size = new Size(68, 60);
+            button.Text = "Text";
+            button.ForeColor = Color.Black;
+            button.TextAlign = ContentAlignment.BottomCenter;
+            button.Image = Painting.Picture(16, 16, Color.Purple);
+            button.TextImageRelation = TextImageRelation.TextAboveImage;
+            // The icon is at y 41..57, so bottom-aligned text ends just above it.
+            int lowestText = 0;
+            using (Bitmap bitmap = Painting.Draw(button))
+            {
+                for (int y = 0; y < button.Height; y++)
+                {
+                    for (int x = 0; x < button.Width; x++)
+                    {
+                        Color c = bitmap.GetPixel(x, y);
+                        if (c.R < 0x40 && c.G < 0x40 && c.B < 0x40)
+                        {
+                            lowestText = y;
+                        }
+                    }
+                }
+            }
+            Assert.InRange(lowestText, 30, 40);
+        }
     }
 }

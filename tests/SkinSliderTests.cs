@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
+using System.Reflection;
+using System.Windows.Forms;
 using SkinControl.SkinControl.SkinControls.SkinSlider;
 using Xunit;
 
@@ -48,6 +51,14 @@ namespace SkinControl.Tests
             Assert.Equal(Color.Blue.ToArgb(), slider.Shown().ToArgb());
             slider.RightArrow();
             Assert.Equal(Color.Red.ToArgb(), slider.Shown().ToArgb());
+
+            // A shorter list set while its third picture shows starts at its first picture.
+            slider.LeftArrow();
+            slider.PGGinfo = new List<GGInfo> { new GGInfo { GGImage = Painting.Picture(200, 100, Color.Yellow) } };
+            Assert.Equal(Color.Yellow.ToArgb(), slider.Shown().ToArgb());
+
+            slider.Dispose();
+            Assert.False(((Timer)typeof(SkinSlider).GetField("slideTimer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(slider)).Enabled);
         }
 
         [Fact]

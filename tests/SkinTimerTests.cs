@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Reflection;
 using ResourceStrings;
 using SkinControl.SkinControl.SkinControls.SkinTimer;
 using Xunit;
@@ -41,11 +42,15 @@ namespace SkinControl.Tests
             SkinTimer timer = Timer(new TimeSpan(2, 3, 5, 30) + TimeSpan.FromMilliseconds(800));
             timer.Start();
             AssertShows("2" + StringDecoder.GetString(3892) + "3" + StringDecoder.GetString(3898) + "5" + StringDecoder.GetString(3906) + "30" + StringDecoder.GetString(3914), timer);
+
+            timer.Dispose();
+            Assert.False(((System.Windows.Forms.Timer)typeof(SkinTimer).GetField("timer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(timer)).Enabled);
         }
 
         [Fact]
         public void ShowsOneMessagePastTheDateAndAnotherFiftyDaysPast()
         {
+            AssertShows(StringDecoder.GetString(3920), Timer(TimeSpan.FromHours(-2)));
             AssertShows(StringDecoder.GetString(3920), Timer(TimeSpan.FromDays(-49.5)));
             AssertShows(StringDecoder.GetString(3938), Timer(TimeSpan.FromDays(-50.5)));
         }

@@ -42,6 +42,8 @@ namespace SkinControl.Tests
         public void ClickExpandsARowAndRaisesTemOnClickWithTheClickedNode()
         {
             TestTree tree = new TestTree();
+            int clicks = 0;
+            tree.MouseClick += delegate { clicks++; };
             Assert.Equal(0xC0D0FF, Painting.Rgb(tree, 150, 2)); // plain parent row
             tree.UserClick(150, 10);
             Assert.True(tree.Nodes[0].isShowChildren);
@@ -55,6 +57,7 @@ namespace SkinControl.Tests
             tree.UserClick(150, 60);
             tree.UserClick(150, 90);
             Assert.Equal(new[] { "A", "a2", "B" }, tree.Clicked);
+            Assert.Equal(3, clicks);
         }
 
         [Fact]
@@ -66,6 +69,29 @@ namespace SkinControl.Tests
             tree.UserClick(150, 10); // collapses A; a1 keeps its old rectangle at 33..57
             tree.UserClick(150, 40);
             Assert.Equal(new[] { "A", "A" }, tree.Clicked);
+
+            // B expanded and collapsed again leaves b1 at 65..89; with A expanded, B moves to
+            // 82..114, and the click that expands B must not hit b1.
+            tree.Clicked.Clear();
+            Painting.Draw(tree).Dispose();
+            tree.UserClick(150, 40);
+            Painting.Draw(tree).Dispose();
+            tree.UserClick(150, 40);
+            Painting.Draw(tree).Dispose();
+            tree.UserClick(150, 10);
+            Painting.Draw(tree).Dispose();
+            tree.UserClick(150, 86);
+            Assert.Equal(new[] { "B", "B", "A", "B" }, tree.Clicked);
+        }
+
+        [Fact]
+        public void RowsPaintInTheControlsFontUntilTextFontIsSet()
+        {
+            SkinTreeNode node = new SkinTreeNode { Text = "A", isShowChildren = true };
+            node.Children.Add(new SkinTreeNode { Text = "a1", Father = node });
+            SkinTreeView tree = new SkinTreeView { Size = new Size(200, 100), Nodes = new List<SkinTreeNode> { node } };
+            Painting.Draw(tree).Dispose();
+            Assert.Equal(new Rectangle(0, 33, 200, 24), node.Children[0].Rectang);
         }
     }
 }

@@ -48,6 +48,8 @@ namespace SkinControl.Tests
                 menu.ItemHeigth = 15;
                 menu.BackColor = Color.Lime;
                 menu.Items = new List<SkinDropDownMenuItem> { new SkinDropDownMenuItem { Text = "a" }, new SkinDropDownMenuItem { Text = "b" }, new SkinDropDownMenuItem { Text = "c" } };
+                int clicks = 0;
+                menu.MouseClick += delegate { clicks++; };
                 form.Controls.Add(menu);
                 form.Show();
                 Application.DoEvents();
@@ -70,6 +72,7 @@ namespace SkinControl.Tests
                 menu.UserClick();
                 Painting.Draw(menu).Dispose();
                 Assert.Equal(Rectangle.Empty, menu.Items[0].Rectang);
+                Assert.Equal(2, clicks);
             }
         }
 

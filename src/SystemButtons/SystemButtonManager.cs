@@ -72,9 +72,9 @@ namespace SystemButtons
             button2.HighLightImg = RenderHelper.GetImageFormResourceStream("SkinControl.Resource.FormButton.max_highLight.png");
             button2.DownImg = RenderHelper.GetImageFormResourceStream("SkinControl.Resource.FormButton.max_down.png");
             button2.OnMouseDownEvent += new MouseDownEventHandler(this.btnMax_DownEvent);
-            // Maximize gets a position only when close is shown. Otherwise it stays
+            // Maximize gets a position only when it is shown. Otherwise it stays
             // Rectangle.Empty, so it is neither drawn nor hit-tested.
-            if (showClose)
+            if (showMax)
             {
                 rectangle = button.LocationRect;
                 button2.LocationRect = new Rectangle(rectangle.X - button2.NormalImg.Width, -1, button2.NormalImg.Width, button2.NormalImg.Height);
@@ -106,14 +106,15 @@ namespace SystemButtons
             SystemButton button4 = new SystemButton();
             this.listButton[3] = button4;
             // The minimize x starts at the close button's left edge and moves left once for each
-            // preceding button that is shown, then by its own width.
+            // preceding button that is shown, then by its own width. The contact button is placed
+            // whatever ShowQQ says, so its rectangle, not a flag, tells whether it is in the way.
             rectangle = button.LocationRect;
             int x = rectangle.X;
             if (showMax)
             {
                 x -= button2.NormalImg.Width;
             }
-            if (showMin)
+            if (button3.LocationRect != Rectangle.Empty)
             {
                 x -= button3.NormalImg.Width;
             }
@@ -128,18 +129,18 @@ namespace SystemButtons
             this.listButton[4] = temp2;
             temp2.OnMouseDownEvent += new MouseDownEventHandler(this.btnQHSH_DownEvent);
             // The upgrade x is built the same way as minimize, stepping left for each shown button
-            // before it, then by its own width.
+            // before it, then by its own width; like contact, minimize is placed whatever its flag.
             rectangle = button.LocationRect;
             int num2 = rectangle.X;
             if (showMax)
             {
                 num2 -= button2.NormalImg.Width;
             }
-            if (showMin)
+            if (button3.LocationRect != Rectangle.Empty)
             {
                 num2 -= button3.NormalImg.Width;
             }
-            if (showQQ)
+            if (button4.LocationRect != Rectangle.Empty)
             {
                 num2 -= button4.NormalImg.Width;
             }
@@ -192,11 +193,15 @@ namespace SystemButtons
         }
 
         /// <summary>
-        /// Forwards the button as owner to every handler combined through AddCommandExecuted.
+        /// Forwards the button as owner to every handler combined through AddCommandExecuted, if
+        /// any.
         /// </summary>
         private void btnQHSH_DownEvent(object owner)
         {
-            this.commandExecuted(owner);
+            if (this.commandExecuted != null)
+            {
+                this.commandExecuted(owner);
+            }
         }
 
         /// <summary>

@@ -58,6 +58,7 @@ namespace SkinControl.SkinControl.SkinControls.SkinDropDownMenu
 
         protected override void OnMouseClick(MouseEventArgs mevent)
         {
+            base.OnMouseClick(mevent);
             // Each click flips the open state, and Invalidate repaints to show or hide the rows.
             if (_isOpen)
             {
@@ -117,7 +118,10 @@ namespace SkinControl.SkinControl.SkinControls.SkinDropDownMenu
                         // menu is open.
                         value.Rectang = rect;
 
-                        g.FillRectangle(new SolidBrush(BackColor), value.Rectang);
+                        using (SolidBrush brushBackColor = new SolidBrush(BackColor))
+                        {
+                            g.FillRectangle(brushBackColor, value.Rectang);
+                        }
                         // The row text is centred using the caption's measured height, not each
                         // item's own text.
                         g.DrawString(value.Text, this.Font, brushForeColor, new Point(LeftPadding,
@@ -125,8 +129,10 @@ namespace SkinControl.SkinControl.SkinControls.SkinDropDownMenu
 
                         counter++;
                     }
+                    g.Dispose();
                 }
             }
+            brushForeColor.Dispose();
         }
     }
 }

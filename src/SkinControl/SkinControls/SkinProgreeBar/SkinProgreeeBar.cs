@@ -107,6 +107,8 @@ namespace SkinControl.SkinControl.SkinControls.SkinProgreeBar
             // over its left part.
             graph.FillRectangle(bbai, alp_right);
             graph.FillRectangle(brouns, alp_left); //将条形填满
+            bbai.Dispose();
+            brouns.Dispose();
 
             Color foreColor;
             if (!Enabled)
@@ -114,7 +116,10 @@ namespace SkinControl.SkinControl.SkinControls.SkinProgreeBar
             else
                 foreColor = this.ForeColor;
             SizeF sf = graph.MeasureString(inAnnotation, Font);
-            pe.Graphics.DrawString(inAnnotation, Font, (Brush)new SolidBrush(foreColor), (float)((Width - sf.Width) / 2), (float)((Height - sf.Height) / 2));
+            using (Brush brushForeColor = new SolidBrush(foreColor))
+            {
+                pe.Graphics.DrawString(inAnnotation, Font, brushForeColor, (float)((Width - sf.Width) / 2), (float)((Height - sf.Height) / 2));
+            }
 
             base.OnPaint(pe);
         }

@@ -64,7 +64,10 @@ namespace SkinControl.SkinControl.SkinControls.SkinSlider
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
+                // A new list starts at its first picture; the old indices may lie past its end.
                 items = value;
+                previousIndex = 0;
+                currentIndex = 0;
                 Invalidate();
             }
         }
@@ -238,8 +241,8 @@ namespace SkinControl.SkinControl.SkinControls.SkinSlider
             if (PGGinfo.Count > 0)
             {
                 // The timer is stopped only from inside the paint. If the control is not painted,
-                // the step keeps going below zero and the zero check never matches again.
-                if (animationStep == 0)
+                // the step keeps going below zero, so the next paint ends the slide there too.
+                if (animationStep <= 0)
                 {
                     graphics.DrawImage(PGGinfo[currentIndex].GGImage, new Rectangle(0, 0, Width, Height));
                     animationTimer.Stop();
@@ -265,6 +268,12 @@ namespace SkinControl.SkinControl.SkinControls.SkinSlider
             if (disposing && components != null)
             {
                 components.Dispose();
+            }
+            // The timers exist once start has run; disposing them stops them.
+            if (disposing && slideTimer != null)
+            {
+                slideTimer.Dispose();
+                animationTimer.Dispose();
             }
             base.Dispose(disposing);
         }

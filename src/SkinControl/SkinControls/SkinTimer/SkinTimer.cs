@@ -65,9 +65,9 @@ namespace SkinControl.SkinControl.SkinControls.SkinTimer
 			// only when the control paints for another reason.
 			TimeSpan timeSpan = this.TaxDate - DateTime.Now;
 			string str = "";
-			// Days is truncated toward zero, so a date up to a day in the past still gives Days of
-			// 0 and takes the countdown branch with negative fields.
-			if (timeSpan.Days >= 0)
+			// The whole span is compared, not Days: Days is truncated toward zero, so a date up to a
+			// day in the past would still give Days of 0.
+			if (timeSpan >= TimeSpan.Zero)
 			{
 				str = timeSpan.Days.ToString() + ResourceStrings.StringDecoder.GetString(3892) + timeSpan.Hours.ToString() + ResourceStrings.StringDecoder.GetString(3898) + timeSpan.Minutes.ToString() + ResourceStrings.StringDecoder.GetString(3906) + timeSpan.Seconds.ToString() + ResourceStrings.StringDecoder.GetString(3914);
 			}
@@ -80,7 +80,10 @@ namespace SkinControl.SkinControl.SkinControls.SkinTimer
 					str = ResourceStrings.StringDecoder.GetString(3938);
 				}
 			}
-			pe.Graphics.DrawString(str, this.Font, new SolidBrush(this.ForeColor), new PointF(0f, 0f));
+			using (SolidBrush brush = new SolidBrush(this.ForeColor))
+			{
+				pe.Graphics.DrawString(str, this.Font, brush, new PointF(0f, 0f));
+			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -100,6 +103,11 @@ namespace SkinControl.SkinControl.SkinControls.SkinTimer
 			if (disposing && this.components != null)
 			{
 				this.components.Dispose();
+			}
+			// Disposing the timer stops it, so it no longer repaints or holds this control.
+			if (disposing)
+			{
+				this.timer.Dispose();
 			}
 			base.Dispose(disposing);
 		}

@@ -162,7 +162,8 @@ namespace SkinControl.SkinControl.SkinControls.SkinTreeView
 		{
 			get
 			{
-				return this.mvarNodeFont;
+				// Until a font is set, rows are drawn in the control's own font.
+				return this.mvarNodeFont ?? this.Font;
 			}
 			set
 			{
@@ -174,7 +175,7 @@ namespace SkinControl.SkinControl.SkinControls.SkinTreeView
 		{
 			get
 			{
-				return this.mvarSecondaryNodeFont;
+				return this.mvarSecondaryNodeFont ?? this.Font;
 			}
 			set
 			{
@@ -184,20 +185,22 @@ namespace SkinControl.SkinControl.SkinControls.SkinTreeView
 
 		protected override void OnMouseClick(MouseEventArgs mevent)
 		{
+			base.OnMouseClick(mevent);
 			if (this.Nodes == null)
 			{
 				return;
 			}
-			// A click on a top-level row toggles it before its children are tested, so the click
-			// that expands a row cannot also hit a child whose rectangle is still left over from
-			// an earlier paint.
+			// Children are tested only when their row was already expanded before this click, so
+			// the click that expands a row cannot also hit a child whose rectangle is still left
+			// over from an earlier paint.
 			foreach (SkinTreeNode current in this.Nodes)
 			{
+				bool wasShowingChildren = current.isShowChildren;
 				if (current.Rectang.Contains(new Point(mevent.X, mevent.Y)))
 				{
 					current.isShowChildren = !current.isShowChildren;
 				}
-				if (current.isShowChildren && current.Children != null)
+				if (wasShowingChildren && current.Children != null)
 				{
 					foreach (SkinTreeNode current2 in current.Children)
 					{
@@ -294,7 +297,10 @@ namespace SkinControl.SkinControl.SkinControls.SkinTreeView
 					current.Rectang = rectangle;
 					pe.Graphics.DrawImage(image, rectangle);
 					SizeF sizeF = pe.Graphics.MeasureString(current.Text, this.TextFont);
-					pe.Graphics.DrawString(current.Text, this.TextFont, new SolidBrush(color), new Point(this.LeftPadding, num2 + (int)(image.Height - sizeF.Height) / 2));
+					using (SolidBrush brush = new SolidBrush(color))
+					{
+						pe.Graphics.DrawString(current.Text, this.TextFont, brush, new Point(this.LeftPadding, num2 + (int)(image.Height - sizeF.Height) / 2));
+					}
 					// The indicator image sits 32 px in from the right edge and is centred
 					// vertically on the row.
 					pe.Graphics.DrawImage(image3, base.Width - 32, num2 + (image.Height - image3.Height) / 2);
@@ -304,7 +310,10 @@ namespace SkinControl.SkinControl.SkinControls.SkinTreeView
 						// When a row is expanded, its children are framed by a 1 px line above and
 						// below, and num2 grows by 1 for each line so the next row starts beneath
 						// it.
-						pe.Graphics.DrawLine(new Pen(this.LineColor), 0, num2, base.Width, num2);
+						using (Pen pen = new Pen(this.LineColor))
+						{
+							pe.Graphics.DrawLine(pen, 0, num2, base.Width, num2);
+						}
 						num2++;
 						foreach (SkinTreeNode current2 in current.Children)
 						{
@@ -324,10 +333,16 @@ namespace SkinControl.SkinControl.SkinControls.SkinTreeView
 							SizeF sizeF2 = pe.Graphics.MeasureString(current2.Text, this.SecTextFont);
 							// Child text is indented by twice LeftPadding so it shows as one level
 							// deeper.
-							pe.Graphics.DrawString(current2.Text, this.SecTextFont, new SolidBrush(color), new Point(this.LeftPadding * 2, num2 + (int)(image2.Height - sizeF2.Height) / 2));
+							using (SolidBrush brush = new SolidBrush(color))
+							{
+								pe.Graphics.DrawString(current2.Text, this.SecTextFont, brush, new Point(this.LeftPadding * 2, num2 + (int)(image2.Height - sizeF2.Height) / 2));
+							}
 							num2 += image2.Height;
 						}
-						pe.Graphics.DrawLine(new Pen(this.LineColor), 0, num2, base.Width, num2);
+						using (Pen pen = new Pen(this.LineColor))
+						{
+							pe.Graphics.DrawLine(pen, 0, num2, base.Width, num2);
+						}
 						num2++;
 					}
 				}
@@ -339,6 +354,15 @@ namespace SkinControl.SkinControl.SkinControls.SkinTreeView
 			if (disposing && this.components != null)
 			{
 				this.components.Dispose();
+			}
+			if (disposing)
+			{
+				this.imageNodeCollapsed.Dispose();
+				this.imageChildrenNodeCollapsed.Dispose();
+				this.imageNodeExpanded.Dispose();
+				this.imageChildrenNodeExpanded.Dispose();
+				this.imageChildrenNode.Dispose();
+				this.imageNode.Dispose();
 			}
 			base.Dispose(disposing);
 		}
