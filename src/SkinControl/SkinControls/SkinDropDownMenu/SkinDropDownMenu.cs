@@ -103,6 +103,7 @@ namespace SkinControl.SkinControl.SkinControls.SkinDropDownMenu
                 {
                     int counter = 0;
                     Graphics g = this.FindForm().CreateGraphics();
+                    SolidBrush brushBackColor = new SolidBrush(BackColor);
                     // The form's Graphics is moved to this control's corner, so rows below it are
                     // drawn below the control.
                     Point origin = this.FindForm().PointToClient(this.PointToScreen(Point.Empty));
@@ -118,10 +119,7 @@ namespace SkinControl.SkinControl.SkinControls.SkinDropDownMenu
                         // menu is open.
                         value.Rectang = rect;
 
-                        using (SolidBrush brushBackColor = new SolidBrush(BackColor))
-                        {
-                            g.FillRectangle(brushBackColor, value.Rectang);
-                        }
+                        g.FillRectangle(brushBackColor, value.Rectang);
                         // The row text is centred using the caption's measured height, not each
                         // item's own text.
                         g.DrawString(value.Text, this.Font, brushForeColor, new Point(LeftPadding,
@@ -129,6 +127,7 @@ namespace SkinControl.SkinControl.SkinControls.SkinDropDownMenu
 
                         counter++;
                     }
+                    brushBackColor.Dispose();
                     g.Dispose();
                 }
             }
