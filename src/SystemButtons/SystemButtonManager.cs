@@ -54,103 +54,96 @@ namespace SystemButtons
 
         private void createButton(bool showClose, bool showMax, bool showMin, bool showQQ, bool showQHSH)
         {
-            Rectangle rectangle;
-            SystemButton button = new SystemButton();
-            this.listButton[0] = button;
-            button.ToolTip = "关&amp;闭";
-            button.NormalImg = RenderHelper.GetImageFormResourceStream("SkinControl.Resource.FormButton.close_normal.png");
-            button.HighLightImg = RenderHelper.GetImageFormResourceStream("SkinControl.Resource.FormButton.close_highLight.png");
-            button.DownImg = RenderHelper.GetImageFormResourceStream("SkinControl.Resource.FormButton.close_down.png");
+            SystemButton btnClose = new SystemButton();
+            this.listButton[0] = btnClose;
+            btnClose.ToolTip = "关&amp;闭";
+            btnClose.NormalImg = RenderHelper.GetImageFormResourceStream("SkinControl.Resource.FormButton.close_normal.png");
+            btnClose.HighLightImg = RenderHelper.GetImageFormResourceStream("SkinControl.Resource.FormButton.close_highLight.png");
+            btnClose.DownImg = RenderHelper.GetImageFormResourceStream("SkinControl.Resource.FormButton.close_down.png");
             // Buttons are laid out right to left from the form's right edge at y = -1. For
             // example, a 400 px form with a 30 px close image puts close at x = 370.
-            button.LocationRect = new Rectangle(this.formEx.Width - button.NormalImg.Width, -1, button.NormalImg.Width, button.NormalImg.Height);
-            button.OnMouseDownEvent += new MouseDownEventHandler(this.btnClose_DownEvent);
-            SystemButton button2 = new SystemButton();
-            this.listButton[1] = button2;
-            button2.ToolTip = "最大化";
-            button2.NormalImg = RenderHelper.GetImageFormResourceStream("SkinControl.Resource.FormButton.max_normal.png");
-            button2.HighLightImg = RenderHelper.GetImageFormResourceStream("SkinControl.Resource.FormButton.max_highLight.png");
-            button2.DownImg = RenderHelper.GetImageFormResourceStream("SkinControl.Resource.FormButton.max_down.png");
-            button2.OnMouseDownEvent += new MouseDownEventHandler(this.btnMax_DownEvent);
+            btnClose.LocationRect = new Rectangle(this.formEx.Width - btnClose.NormalImg.Width, -1, btnClose.NormalImg.Width, btnClose.NormalImg.Height);
+            btnClose.OnMouseDownEvent += new MouseDownEventHandler(this.btnClose_DownEvent);
+            SystemButton btnMax = new SystemButton();
+            this.listButton[1] = btnMax;
+            btnMax.ToolTip = "最大化";
+            btnMax.NormalImg = RenderHelper.GetImageFormResourceStream("SkinControl.Resource.FormButton.max_normal.png");
+            btnMax.HighLightImg = RenderHelper.GetImageFormResourceStream("SkinControl.Resource.FormButton.max_highLight.png");
+            btnMax.DownImg = RenderHelper.GetImageFormResourceStream("SkinControl.Resource.FormButton.max_down.png");
+            btnMax.OnMouseDownEvent += new MouseDownEventHandler(this.btnMax_DownEvent);
             // Maximize gets a position only when it is shown. Otherwise it stays
             // Rectangle.Empty, so it is neither drawn nor hit-tested.
             if (showMax)
             {
-                rectangle = button.LocationRect;
-                button2.LocationRect = new Rectangle(rectangle.X - button2.NormalImg.Width, -1, button2.NormalImg.Width, button2.NormalImg.Height);
+                btnMax.LocationRect = new Rectangle(btnClose.LocationRect.X - btnMax.NormalImg.Width, -1, btnMax.NormalImg.Width, btnMax.NormalImg.Height);
             }
             else
             {
-                button2.LocationRect = Rectangle.Empty;
+                btnMax.LocationRect = Rectangle.Empty;
             }
-            SystemButton button3 = new SystemButton();
-            this.listButton[2] = button3;
-            button3.ToolTip = "点击联系我QQ";
-            button3.LocationRect = Rectangle.Empty;
-            button3.NormalImg = RenderHelper.GetImageFormResourceStream("SkinControl.Resource.FormButton.qq_normal.png");
-            button3.HighLightImg = RenderHelper.GetImageFormResourceStream("SkinControl.Resource.FormButton.qq_highLight.png");
-            button3.DownImg = RenderHelper.GetImageFormResourceStream("SkinControl.Resource.FormButton.qq_down.png");
-            button3.OnMouseDownEvent += new MouseDownEventHandler(this.btnQQ_DownEvent);
+            SystemButton btnQQ = new SystemButton();
+            this.listButton[2] = btnQQ;
+            btnQQ.ToolTip = "点击联系我QQ";
+            btnQQ.LocationRect = Rectangle.Empty;
+            btnQQ.NormalImg = RenderHelper.GetImageFormResourceStream("SkinControl.Resource.FormButton.qq_normal.png");
+            btnQQ.HighLightImg = RenderHelper.GetImageFormResourceStream("SkinControl.Resource.FormButton.qq_highLight.png");
+            btnQQ.DownImg = RenderHelper.GetImageFormResourceStream("SkinControl.Resource.FormButton.qq_down.png");
+            btnQQ.OnMouseDownEvent += new MouseDownEventHandler(this.btnQQ_DownEvent);
             // The contact button sits left of maximize when maximize is shown, and left of close
             // otherwise. With 30 px images on a 400 px form this gives 310 or 340.
             if (showMax)
             {
-                rectangle = button2.LocationRect;
-                button3.LocationRect = new Rectangle(rectangle.X - button3.NormalImg.Width, -1, button3.NormalImg.Width, button3.NormalImg.Height);
+                btnQQ.LocationRect = new Rectangle(btnMax.LocationRect.X - btnQQ.NormalImg.Width, -1, btnQQ.NormalImg.Width, btnQQ.NormalImg.Height);
             }
             else
             {
-                rectangle = button.LocationRect;
-                button3.LocationRect = new Rectangle(rectangle.X - button3.NormalImg.Width, -1, button3.NormalImg.Width, button3.NormalImg.Height);
+                btnQQ.LocationRect = new Rectangle(btnClose.LocationRect.X - btnQQ.NormalImg.Width, -1, btnQQ.NormalImg.Width, btnQQ.NormalImg.Height);
             }
-            SystemButton button4 = new SystemButton();
-            this.listButton[3] = button4;
+            SystemButton btnMin = new SystemButton();
+            this.listButton[3] = btnMin;
             // The minimize x starts at the close button's left edge and moves left once for each
             // preceding button that is shown, then by its own width. The contact button is placed
             // whatever ShowQQ says, so its rectangle, not a flag, tells whether it is in the way.
-            rectangle = button.LocationRect;
-            int x = rectangle.X;
+            int minX = btnClose.LocationRect.X;
             if (showMax)
             {
-                x -= button2.NormalImg.Width;
+                minX -= btnMax.NormalImg.Width;
             }
-            if (button3.LocationRect != Rectangle.Empty)
+            if (btnQQ.LocationRect != Rectangle.Empty)
             {
-                x -= button3.NormalImg.Width;
+                minX -= btnQQ.NormalImg.Width;
             }
-            button4.ToolTip = "缩放到任务栏";
-            button4.NormalImg = RenderHelper.GetImageFormResourceStream("SkinControl.Resource.FormButton.min_normal.png");
-            button4.HighLightImg = RenderHelper.GetImageFormResourceStream("SkinControl.Resource.FormButton.min_highLight.png");
-            button4.DownImg = RenderHelper.GetImageFormResourceStream("SkinControl.Resource.FormButton.min_normal.png");
-            button4.OnMouseDownEvent += new MouseDownEventHandler(this.btnMin_DownEvent);
-            x -= button4.NormalImg.Width;
-            button4.LocationRect = new Rectangle(x, -1, button4.NormalImg.Width, button4.NormalImg.Height);
-            SystemButton temp2 = new SystemButton();
-            this.listButton[4] = temp2;
-            temp2.OnMouseDownEvent += new MouseDownEventHandler(this.btnQHSH_DownEvent);
+            btnMin.ToolTip = "缩放到任务栏";
+            btnMin.NormalImg = RenderHelper.GetImageFormResourceStream("SkinControl.Resource.FormButton.min_normal.png");
+            btnMin.HighLightImg = RenderHelper.GetImageFormResourceStream("SkinControl.Resource.FormButton.min_highLight.png");
+            btnMin.DownImg = RenderHelper.GetImageFormResourceStream("SkinControl.Resource.FormButton.min_normal.png");
+            btnMin.OnMouseDownEvent += new MouseDownEventHandler(this.btnMin_DownEvent);
+            minX -= btnMin.NormalImg.Width;
+            btnMin.LocationRect = new Rectangle(minX, -1, btnMin.NormalImg.Width, btnMin.NormalImg.Height);
+            SystemButton btnQHSH = new SystemButton();
+            this.listButton[4] = btnQHSH;
+            btnQHSH.OnMouseDownEvent += new MouseDownEventHandler(this.btnQHSH_DownEvent);
             // The upgrade x is built the same way as minimize, stepping left for each shown button
             // before it, then by its own width; like contact, minimize is placed whatever its flag.
-            rectangle = button.LocationRect;
-            int num2 = rectangle.X;
+            int qhshX = btnClose.LocationRect.X;
             if (showMax)
             {
-                num2 -= button2.NormalImg.Width;
+                qhshX -= btnMax.NormalImg.Width;
             }
-            if (button3.LocationRect != Rectangle.Empty)
+            if (btnQQ.LocationRect != Rectangle.Empty)
             {
-                num2 -= button3.NormalImg.Width;
+                qhshX -= btnQQ.NormalImg.Width;
             }
-            if (button4.LocationRect != Rectangle.Empty)
+            if (btnMin.LocationRect != Rectangle.Empty)
             {
-                num2 -= button4.NormalImg.Width;
+                qhshX -= btnMin.NormalImg.Width;
             }
-            this.listButton[4] = temp2;
-            temp2.ToolTip = "升级有两种方式，第一个是直接点击官网地址，另一个是打开给您的升级包完成升级！";
-            temp2.NormalImg = RenderHelper.GetImageFormResourceStream("SkinControl.Resource.FormButton.refresh_normal.png");
-            temp2.HighLightImg = RenderHelper.GetImageFormResourceStream("SkinControl.Resource.FormButton.refresh_highLight.png");
-            temp2.DownImg = RenderHelper.GetImageFormResourceStream("SkinControl.Resource.FormButton.refresh_normal.png");
-            num2 -= temp2.NormalImg.Width;
-            temp2.LocationRect = new Rectangle(num2, -1, temp2.NormalImg.Width, temp2.NormalImg.Height);
+            btnQHSH.ToolTip = "升级有两种方式，第一个是直接点击官网地址，另一个是打开给您的升级包完成升级！";
+            btnQHSH.NormalImg = RenderHelper.GetImageFormResourceStream("SkinControl.Resource.FormButton.refresh_normal.png");
+            btnQHSH.HighLightImg = RenderHelper.GetImageFormResourceStream("SkinControl.Resource.FormButton.refresh_highLight.png");
+            btnQHSH.DownImg = RenderHelper.GetImageFormResourceStream("SkinControl.Resource.FormButton.refresh_normal.png");
+            qhshX -= btnQHSH.NormalImg.Width;
+            btnQHSH.LocationRect = new Rectangle(qhshX, -1, btnQHSH.NormalImg.Width, btnQHSH.NormalImg.Height);
         }
 
         #endregion 私有函数
@@ -212,10 +205,10 @@ namespace SystemButtons
         {
             if (ConfigurationManager.AppSettings[KeyNames.QQ_URL] != null)
             {
-                string str = ConfigurationManager.AppSettings[KeyNames.QQ_URL].ToString();
-                if (!string.IsNullOrEmpty(str))
+                string url = ConfigurationManager.AppSettings[KeyNames.QQ_URL];
+                if (!string.IsNullOrEmpty(url))
                 {
-                    Process.Start(str);
+                    Process.Start(url);
                 }
             }
         }
@@ -303,7 +296,7 @@ namespace SystemButtons
                     break;
 
                 case MouseOperate.Leave:
-                    this.DoMouseLevel();
+                    this.DoMouseLeave();
                     break;
             }
         }
@@ -337,7 +330,7 @@ namespace SystemButtons
         /// When the pointer leaves, a pressed button keeps its pressed status as DownLeave so it
         /// can still be reactivated. Every other button returns to normal.
         /// </summary>
-        private void DoMouseLevel()
+        private void DoMouseLeave()
         {
             for (int i = 0; i < this.Buttons().Length; i++)
             {
@@ -359,19 +352,19 @@ namespace SystemButtons
         /// </summary>
         private void DoMouseMove(Point point)
         {
-            string text = string.Empty;
-            bool flag = true;
+            string toolTipText = string.Empty;
+            bool overNoButton = true;
             int index = this.GetMouseButton(point);
             if (index != -1)
             {
-                flag = false;
+                overNoButton = false;
                 if (!this.mouseDown)
                 {
                     // The tooltip text is taken only when the button first becomes highlighted.
                     // Further moves over the same button then leave the shown tooltip alone.
                     if (this.GetButtonState(index) != SystemButtonState.HighLight)
                     {
-                        text = this.Buttons()[index].ToolTip;
+                        toolTipText = this.Buttons()[index].ToolTip;
                     }
                     this.SetButtonState(index, SystemButtonState.HighLight);
                 }
@@ -406,16 +399,16 @@ namespace SystemButtons
                 }
             }
             // The old tooltip is deactivated before the new text is shown.
-            if (text != string.Empty)
+            if (toolTipText != string.Empty)
             {
-                this.HintToolTip();
-                this.ShowToolTip(text);
+                this.HideToolTip();
+                this.ShowToolTip(toolTipText);
             }
             // The flag stays true only when the pointer is over no button, so the tooltip is
             // hidden there.
-            if (flag)
+            if (overNoButton)
             {
-                this.HintToolTip();
+                this.HideToolTip();
             }
         }
 
@@ -440,7 +433,7 @@ namespace SystemButtons
             else
             {
                 // A release outside all buttons resets states the same way as leaving the caption.
-                this.DoMouseLevel();
+                this.DoMouseLeave();
             }
         }
 
@@ -450,25 +443,25 @@ namespace SystemButtons
         /// </summary>
         private int GetMouseButton(Point p)
         {
-            bool flag = false;
-            int num = 0;
+            bool found = false;
+            int index = 0;
             foreach (SystemButton button in this.Buttons())
             {
                 if ((button.LocationRect != Rectangle.Empty) && button.LocationRect.Contains(p))
                 {
-                    flag = true;
+                    found = true;
                     break;
                 }
-                num++;
+                index++;
             }
-            if (flag)
+            if (found)
             {
-                return num;
+                return index;
             }
             return -1;
         }
 
-        private void HintToolTip()
+        private void HideToolTip()
         {
             if (this.formEx != null)
             {
