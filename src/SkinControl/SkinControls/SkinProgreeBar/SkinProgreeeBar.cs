@@ -20,7 +20,7 @@ namespace SkinControl.SkinControl.SkinControls.SkinProgreeBar
             // alp is used as the alpha of both fill colours, so it must be between 0 and 255 or
             // Color.FromArgb throws while painting.
             alp = 100;
-            inAnnotation = "";
+            title = "";
             InitializeComponent();
             InitStyles();
         }
@@ -31,7 +31,7 @@ namespace SkinControl.SkinControl.SkinControls.SkinProgreeBar
         /// </summary>
         int MaxValue;
 
-        private int inOffProgress;
+        private int progress;
 
         private IContainer components;
         
@@ -39,20 +39,20 @@ namespace SkinControl.SkinControl.SkinControls.SkinProgreeBar
         /// <summary>
         /// 进度条标题
         /// </summary>
-        private string inAnnotation;
+        private string title;
         public string Title
         {
             get
             {
-                return inAnnotation;
+                return title;
             }
             set
             {
-                inAnnotation = value;
+                title = value;
             }
         }
         
-        private int phyframe;
+        private int alpha;
         /// <summary>
         /// 设置进度条的透明度
         /// </summary>
@@ -60,11 +60,11 @@ namespace SkinControl.SkinControl.SkinControls.SkinProgreeBar
         {
             get
             {
-                return phyframe;
+                return alpha;
             }
             set
             {
-                phyframe = value;
+                alpha = value;
             }
         }
         /// <summary>
@@ -75,7 +75,7 @@ namespace SkinControl.SkinControl.SkinControls.SkinProgreeBar
         {
             // Values outside 0..100 are not clamped: above 100 the fill would run past the right
             // edge, and below 0 it gives a negative width.
-            inOffProgress = nowvalue;
+            progress = nowvalue;
 
             Invalidate();
         }
@@ -95,30 +95,30 @@ namespace SkinControl.SkinControl.SkinControls.SkinProgreeBar
 
             // 声明呈现器变量
             Graphics graph = pe.Graphics;
-            Brush brouns = new SolidBrush(Color.FromArgb(phyframe, 12, 129, 232));
-            Brush bbai = new SolidBrush(Color.FromArgb(phyframe, 247, 247, 247));
+            Brush brushFill = new SolidBrush(Color.FromArgb(alpha, 12, 129, 232));
+            Brush brushBack = new SolidBrush(Color.FromArgb(alpha, 247, 247, 247));
 
             // Multiplies before dividing so integer math keeps precision. With Width 250 and value
             // 40, 40*250/100 = 100 px.
-            int alp_width = inOffProgress * this.Width / MaxValue;//算出进度条进度
-            Rectangle alp_left = new Rectangle(0, 0, alp_width, Height); //声明绘图条形位置区域
-            Rectangle alp_right = new Rectangle(0, 0, Width, Height);
+            int fillWidth = progress * this.Width / MaxValue;//算出进度条进度
+            Rectangle rectFill = new Rectangle(0, 0, fillWidth, Height); //声明绘图条形位置区域
+            Rectangle rectBack = new Rectangle(0, 0, Width, Height);
             // The light background is painted across the full width first, then the blue fill goes
             // over its left part.
-            graph.FillRectangle(bbai, alp_right);
-            graph.FillRectangle(brouns, alp_left); //将条形填满
-            bbai.Dispose();
-            brouns.Dispose();
+            graph.FillRectangle(brushBack, rectBack);
+            graph.FillRectangle(brushFill, rectFill); //将条形填满
+            brushBack.Dispose();
+            brushFill.Dispose();
 
             Color foreColor;
             if (!Enabled)
                 foreColor = System.Drawing.SystemColors.GrayText;
             else
                 foreColor = this.ForeColor;
-            SizeF sf = graph.MeasureString(inAnnotation, Font);
+            SizeF sf = graph.MeasureString(title, Font);
             using (Brush brushForeColor = new SolidBrush(foreColor))
             {
-                pe.Graphics.DrawString(inAnnotation, Font, brushForeColor, (float)((Width - sf.Width) / 2), (float)((Height - sf.Height) / 2));
+                pe.Graphics.DrawString(title, Font, brushForeColor, (Width - sf.Width) / 2, (Height - sf.Height) / 2);
             }
 
             base.OnPaint(pe);
