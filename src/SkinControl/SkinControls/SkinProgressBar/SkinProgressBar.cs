@@ -138,67 +138,67 @@ namespace SkinControl.SkinControl.SkinControls.SkinProgressBar
         protected override void OnPaint(PaintEventArgs pe)
         {
             base.OnPaint(pe);
-            Int32 num = 0;
-            Int32 num2 = 0;
-            Int32 num3 = 0;
+            Int32 uploadWidth = 0;
+            Int32 uploadingWidth = 0;
+            Int32 noUploadWidth = 0;
             // Each width is Width * share / total, rounded down. With Width 300 and shares 50, 30,
             // 20, uploaded gets 150 px. The percent labels show the raw share values, so they read
             // as percentages only when the three add up to 100.
-            Int32 num4 = UploadTax + UploadingTax + NoUploadTax;
+            Int32 total = UploadTax + UploadingTax + NoUploadTax;
             if (UploadTax > 0)
             {
-                num = (Width * UploadTax) / num4;
+                uploadWidth = (Width * UploadTax) / total;
             }
             if (UploadingTax > 0)
             {
-                num2 = (Width * UploadingTax) / num4;
+                uploadingWidth = (Width * UploadingTax) / total;
             }
             if (NoUploadTax > 0)
             {
-                num3 = (Width * NoUploadTax) / num4;
+                noUploadWidth = (Width * NoUploadTax) / total;
             }
-            SizeF sizeF;
-            var s = string.Empty;
-            if (num > 0)
+            SizeF uploadSize;
+            var uploadText = string.Empty;
+            if (uploadWidth > 0)
             {
-                s = UploadTax + "%";
-                sizeF = pe.Graphics.MeasureString(s, Font);
-                pe.Graphics.FillRectangle(new SolidBrush(UploadTaxColor), 0, 0, num, Height / 2);
+                uploadText = UploadTax + "%";
+                uploadSize = pe.Graphics.MeasureString(uploadText, Font);
+                pe.Graphics.FillRectangle(new SolidBrush(UploadTaxColor), 0, 0, uploadWidth, Height / 2);
             }
-            sizeF = pe.Graphics.MeasureString("已上传:" + s, Font);
+            uploadSize = pe.Graphics.MeasureString("已上传:" + uploadText, Font);
             // The legend width is estimated from the first label only: three times its width plus
             // 10, plus 40 for the gaps. It is used to centre the whole legend.
-            var num5 = (Int32)(10f + sizeF.Width) * 3 + 40;
-            var num6 = (Width - num5) / 2;
-            pe.Graphics.FillRectangle(new SolidBrush(UploadTaxColor), num6, Height / 2 + ((Height / 2 - 5) / 2), 5, 5);
-            pe.Graphics.DrawString("已上传:" + s, Font, new SolidBrush(ForeColor), (Single)(num6 + 10), Height / 2 + ((Height / 2 - sizeF.Height) / 2f));
-            SizeF sizeF2;
-            var s2 = string.Empty;
-            if (num3 > 0)
+            var legendWidth = (Int32)(10f + uploadSize.Width) * 3 + 40;
+            var legendX = (Width - legendWidth) / 2;
+            pe.Graphics.FillRectangle(new SolidBrush(UploadTaxColor), legendX, Height / 2 + ((Height / 2 - 5) / 2), 5, 5);
+            pe.Graphics.DrawString("已上传:" + uploadText, Font, new SolidBrush(ForeColor), legendX + 10, Height / 2 + ((Height / 2 - uploadSize.Height) / 2f));
+            SizeF noUploadSize;
+            var noUploadText = string.Empty;
+            if (noUploadWidth > 0)
             {
-                s2 = NoUploadTax + "%";
-                sizeF2 = pe.Graphics.MeasureString(s2, Font);
+                noUploadText = NoUploadTax + "%";
+                noUploadSize = pe.Graphics.MeasureString(noUploadText, Font);
                 // Segments run in the order uploaded, then pending, then in-progress. This is not
                 // the order the properties are declared in, so each x offset is the sum of the
                 // segments before it.
-                pe.Graphics.FillRectangle(new SolidBrush(NoUploadTaxColor), num, 0, num3, Height / 2);
+                pe.Graphics.FillRectangle(new SolidBrush(NoUploadTaxColor), uploadWidth, 0, noUploadWidth, Height / 2);
             }
-            sizeF2 = pe.Graphics.MeasureString("未上传:" + s2, Font);
+            noUploadSize = pe.Graphics.MeasureString("未上传:" + noUploadText, Font);
             // Each legend entry is a 5 px colour square followed by its text 10 px to the right.
             // Entries are spaced 30 px apart past the widths of the earlier labels.
-            pe.Graphics.FillRectangle(new SolidBrush(NoUploadTaxColor), num6 + 30 + sizeF.Width, Height / 2 + ((Height / 2 - 5) / 2), 5, 5);
-            pe.Graphics.DrawString("未上传:" + s2, Font, new SolidBrush(ForeColor), num6 + 40 + sizeF.Width, Height / 2 + ((Height / 2 - sizeF2.Height) / 2f));
-            SizeF sizeF3;
-            var s3 = string.Empty;
-            if (num2 > 0)
+            pe.Graphics.FillRectangle(new SolidBrush(NoUploadTaxColor), legendX + 30 + uploadSize.Width, Height / 2 + ((Height / 2 - 5) / 2), 5, 5);
+            pe.Graphics.DrawString("未上传:" + noUploadText, Font, new SolidBrush(ForeColor), legendX + 40 + uploadSize.Width, Height / 2 + ((Height / 2 - noUploadSize.Height) / 2f));
+            SizeF uploadingSize;
+            var uploadingText = string.Empty;
+            if (uploadingWidth > 0)
             {
-                s3 = UploadingTax + "%";
-                sizeF3 = pe.Graphics.MeasureString(s3, Font);
-                pe.Graphics.FillRectangle(new SolidBrush(UploadingTaxColor), num + num3, 0, num2, Height / 2);
+                uploadingText = UploadingTax + "%";
+                uploadingSize = pe.Graphics.MeasureString(uploadingText, Font);
+                pe.Graphics.FillRectangle(new SolidBrush(UploadingTaxColor), uploadWidth + noUploadWidth, 0, uploadingWidth, Height / 2);
             }
-            sizeF3 = pe.Graphics.MeasureString("正在上传:" + s3, Font);
-            pe.Graphics.FillRectangle(new SolidBrush(UploadingTaxColor), num6 + 60 + sizeF.Width + sizeF2.Width, Height / 2 + ((Height / 2 - 5) / 2), 5, 5);
-            pe.Graphics.DrawString("正在上传:" + s3, Font, new SolidBrush(ForeColor), num6 + 70 + sizeF.Width + sizeF2.Width, Height / 2 + ((Height / 2 - sizeF3.Height) / 2f));
+            uploadingSize = pe.Graphics.MeasureString("正在上传:" + uploadingText, Font);
+            pe.Graphics.FillRectangle(new SolidBrush(UploadingTaxColor), legendX + 60 + uploadSize.Width + noUploadSize.Width, Height / 2 + ((Height / 2 - 5) / 2), 5, 5);
+            pe.Graphics.DrawString("正在上传:" + uploadingText, Font, new SolidBrush(ForeColor), legendX + 70 + uploadSize.Width + noUploadSize.Width, Height / 2 + ((Height / 2 - uploadingSize.Height) / 2f));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
