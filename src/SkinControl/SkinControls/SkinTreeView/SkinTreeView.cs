@@ -61,27 +61,27 @@ namespace SkinControl.SkinControl.SkinControls.SkinTreeView
 		{
 			add
 			{
-				SkinControlChildItemOnClick skinControlChildItemOnClick = this.itemOnClick;
-				SkinControlChildItemOnClick skinControlChildItemOnClick2;
+				SkinControlChildItemOnClick current = this.itemOnClick;
+				SkinControlChildItemOnClick original;
 				do
 				{
-					skinControlChildItemOnClick2 = skinControlChildItemOnClick;
-					SkinControlChildItemOnClick value2 = (SkinControlChildItemOnClick)Delegate.Combine(skinControlChildItemOnClick2, value);
-					skinControlChildItemOnClick = System.Threading.Interlocked.CompareExchange<SkinControlChildItemOnClick>(ref this.itemOnClick, value2, skinControlChildItemOnClick2);
+					original = current;
+					SkinControlChildItemOnClick changed = (SkinControlChildItemOnClick)Delegate.Combine(original, value);
+					current = System.Threading.Interlocked.CompareExchange<SkinControlChildItemOnClick>(ref this.itemOnClick, changed, original);
 				}
-				while (skinControlChildItemOnClick != skinControlChildItemOnClick2);
+				while (current != original);
 			}
 			remove
 			{
-				SkinControlChildItemOnClick skinControlChildItemOnClick = this.itemOnClick;
-				SkinControlChildItemOnClick skinControlChildItemOnClick2;
+				SkinControlChildItemOnClick current = this.itemOnClick;
+				SkinControlChildItemOnClick original;
 				do
 				{
-					skinControlChildItemOnClick2 = skinControlChildItemOnClick;
-					SkinControlChildItemOnClick value2 = (SkinControlChildItemOnClick)Delegate.Remove(skinControlChildItemOnClick2, value);
-					skinControlChildItemOnClick = System.Threading.Interlocked.CompareExchange<SkinControlChildItemOnClick>(ref this.itemOnClick, value2, skinControlChildItemOnClick2);
+					original = current;
+					SkinControlChildItemOnClick changed = (SkinControlChildItemOnClick)Delegate.Remove(original, value);
+					current = System.Threading.Interlocked.CompareExchange<SkinControlChildItemOnClick>(ref this.itemOnClick, changed, original);
 				}
-				while (skinControlChildItemOnClick != skinControlChildItemOnClick2);
+				while (current != original);
 			}
 		}
 
@@ -193,31 +193,31 @@ namespace SkinControl.SkinControl.SkinControls.SkinTreeView
 			// Children are tested only when their row was already expanded before this click, so
 			// the click that expands a row cannot also hit a child whose rectangle is still left
 			// over from an earlier paint.
-			foreach (SkinTreeNode current in this.Nodes)
+			foreach (SkinTreeNode node in this.Nodes)
 			{
-				bool wasShowingChildren = current.isShowChildren;
-				if (current.Rectang.Contains(new Point(mevent.X, mevent.Y)))
+				bool wasShowingChildren = node.isShowChildren;
+				if (node.Rectang.Contains(new Point(mevent.X, mevent.Y)))
 				{
-					current.isShowChildren = !current.isShowChildren;
+					node.isShowChildren = !node.isShowChildren;
 				}
-				if (wasShowingChildren && current.Children != null)
+				if (wasShowingChildren && node.Children != null)
 				{
-					foreach (SkinTreeNode current2 in current.Children)
+					foreach (SkinTreeNode child in node.Children)
 					{
 						// Child hit rectangles come from the last paint, so they are only valid
 						// while the parent stays expanded; collapsed children keep old rectangles,
 						// which is why isShowChildren is checked first.
-						if (current2.Rectang.Contains(new Point(mevent.X, mevent.Y)) && this.itemOnClick != null)
+						if (child.Rectang.Contains(new Point(mevent.X, mevent.Y)) && this.itemOnClick != null)
 						{
-							this.itemOnClick(current2, new EventArgs());
+							this.itemOnClick(child, new EventArgs());
 						}
 					}
 				}
 				// The click event fires for a top-level row as well as for children, and sender is
 				// the SkinTreeNode that was hit.
-				if (current.Rectang.Contains(new Point(mevent.X, mevent.Y)) && this.itemOnClick != null)
+				if (node.Rectang.Contains(new Point(mevent.X, mevent.Y)) && this.itemOnClick != null)
 				{
-					this.itemOnClick(current, new EventArgs());
+					this.itemOnClick(node, new EventArgs());
 				}
 			}
 			// The invalidate repaints with the new expand state, which also recomputes every row's
@@ -231,27 +231,27 @@ namespace SkinControl.SkinControl.SkinControls.SkinTreeView
 			{
 				return;
 			}
-			foreach (SkinTreeNode current in this.Nodes)
+			foreach (SkinTreeNode node in this.Nodes)
 			{
-				if (current.Rectang.Contains(new Point(mevent.X, mevent.Y)))
+				if (node.Rectang.Contains(new Point(mevent.X, mevent.Y)))
 				{
-					current.MouserOver = true;
+					node.MouserOver = true;
 				}
 				else
 				{
-					current.MouserOver = false;
+					node.MouserOver = false;
 				}
-				if (current.isShowChildren && current.Children != null)
+				if (node.isShowChildren && node.Children != null)
 				{
-					foreach (SkinTreeNode current2 in current.Children)
+					foreach (SkinTreeNode child in node.Children)
 					{
-						if (current2.Rectang.Contains(new Point(mevent.X, mevent.Y)))
+						if (child.Rectang.Contains(new Point(mevent.X, mevent.Y)))
 						{
-							current2.MouserOver = true;
+							child.MouserOver = true;
 						}
 						else
 						{
-							current2.MouserOver = false;
+							child.MouserOver = false;
 						}
 					}
 				}
@@ -262,88 +262,88 @@ namespace SkinControl.SkinControl.SkinControls.SkinTreeView
 
 		protected override void OnPaint(PaintEventArgs pe)
 		{
-			Image image = null;
-			Image image2 = null;
-			Image image3 = null;
+			Image nodeImage = null;
+			Image childImage = null;
+			Image stateImage = null;
 			Color color = this.TextColor;
 			if (this.Nodes != null)
 			{
-				int num = 0;
-				// num2 is the running y offset, built up from each drawn row's height plus the
-				// separator lines; num always stays 0, so every row spans the full width.
-				int num2 = 0;
-				foreach (SkinTreeNode current in this.Nodes)
+				int x = 0;
+				// y is the running offset, built up from each drawn row's height plus the
+				// separator lines; x always stays 0, so every row spans the full width.
+				int y = 0;
+				foreach (SkinTreeNode node in this.Nodes)
 				{
-					if (current.isShowChildren || current.MouserOver)
+					if (node.isShowChildren || node.MouserOver)
 					{
 						color = this.TextHotColor;
-						image = this.imageNodeCollapsed;
-						image2 = this.imageChildrenNodeExpanded;
-						image3 = this.imageChildrenNodeCollapsed;
+						nodeImage = this.imageNodeCollapsed;
+						childImage = this.imageChildrenNodeExpanded;
+						stateImage = this.imageChildrenNodeCollapsed;
 					}
 					else
 					{
 						color = this.TextColor;
-						image = this.imageNode;
-						image2 = this.imageChildrenNode;
-						image3 = this.imageNodeExpanded;
+						nodeImage = this.imageNode;
+						childImage = this.imageChildrenNode;
+						stateImage = this.imageNodeExpanded;
 					}
 					// Row height is the height of the background image, so the images decide the
 					// layout; a 40 px image with a 16 px text height puts the text 12 px below the
 					// row top.
-					Rectangle rectangle = new Rectangle(num, num2, base.Width, image.Height);
+					Rectangle nodeRect = new Rectangle(x, y, base.Width, nodeImage.Height);
 					// OnPaint is the only place that assigns Rectang, so hit testing in the mouse
 					// handlers relies on at least one paint having run.
-					current.Rectang = rectangle;
-					pe.Graphics.DrawImage(image, rectangle);
-					SizeF sizeF = pe.Graphics.MeasureString(current.Text, this.TextFont);
+					node.Rectang = nodeRect;
+					pe.Graphics.DrawImage(nodeImage, nodeRect);
+					SizeF textSize = pe.Graphics.MeasureString(node.Text, this.TextFont);
 					using (SolidBrush brush = new SolidBrush(color))
 					{
-						pe.Graphics.DrawString(current.Text, this.TextFont, brush, new Point(this.LeftPadding, num2 + (int)(image.Height - sizeF.Height) / 2));
+						pe.Graphics.DrawString(node.Text, this.TextFont, brush, new Point(this.LeftPadding, y + (int)(nodeImage.Height - textSize.Height) / 2));
 					}
 					// The indicator image sits 32 px in from the right edge and is centred
 					// vertically on the row.
-					pe.Graphics.DrawImage(image3, base.Width - 32, num2 + (image.Height - image3.Height) / 2);
-					num2 += image.Height;
-					if (current.isShowChildren && current.Children != null)
+					pe.Graphics.DrawImage(stateImage, base.Width - 32, y + (nodeImage.Height - stateImage.Height) / 2);
+					y += nodeImage.Height;
+					if (node.isShowChildren && node.Children != null)
 					{
 						// When a row is expanded, its children are framed by a 1 px line above and
-						// below, and num2 grows by 1 for each line so the next row starts beneath
+						// below, and y grows by 1 for each line so the next row starts beneath
 						// it.
 						using (Pen pen = new Pen(this.LineColor))
 						{
-							pe.Graphics.DrawLine(pen, 0, num2, base.Width, num2);
+							pe.Graphics.DrawLine(pen, 0, y, base.Width, y);
 						}
-						num2++;
-						foreach (SkinTreeNode current2 in current.Children)
+						y++;
+						foreach (SkinTreeNode child in node.Children)
 						{
-							if (current2.isShowChildren || current2.MouserOver)
+							if (child.isShowChildren || child.MouserOver)
 							{
-								image2 = this.imageChildrenNodeExpanded;
+								childImage = this.imageChildrenNodeExpanded;
 								color = this.TextHotColor;
 							}
 							else
 							{
 								color = this.TextColor;
-								image2 = this.imageChildrenNode;
+								childImage = this.imageChildrenNode;
 							}
-							Rectangle rectangle2 = new Rectangle(num, num2, base.Width, image2.Height);
-							current2.Rectang = rectangle2;
-							pe.Graphics.DrawImage(image2, rectangle2);
-							SizeF sizeF2 = pe.Graphics.MeasureString(current2.Text, this.SecTextFont);
+							Rectangle childRect = new Rectangle(x, y, base.Width, childImage.Height);
+							child.Rectang = childRect;
+							pe.Graphics.DrawImage(childImage, childRect);
+							SizeF childTextSize = pe.Graphics.MeasureString(child.Text, this.SecTextFont);
 							// Child text is indented by twice LeftPadding so it shows as one level
 							// deeper.
 							using (SolidBrush brush = new SolidBrush(color))
 							{
-								pe.Graphics.DrawString(current2.Text, this.SecTextFont, brush, new Point(this.LeftPadding * 2, num2 + (int)(image2.Height - sizeF2.Height) / 2));
+								pe.Graphics.DrawString(child.Text, this.SecTextFont, brush, new Point(this.LeftPadding * 2, y + (int)(childImage.Height - childTextSize.Height) / 2));
 							}
-							num2 += image2.Height;
+							y += childImage.Height;
 						}
 						using (Pen pen = new Pen(this.LineColor))
 						{
-							pe.Graphics.DrawLine(pen, 0, num2, base.Width, num2);
+							pe.Graphics.DrawLine(pen, 0, y, base.Width, y);
 						}
-						num2++;
+						y++;
 					}
 				}
 			}
