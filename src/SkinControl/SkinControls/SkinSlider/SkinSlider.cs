@@ -249,13 +249,13 @@ namespace SkinControl.SkinControl.SkinControls.SkinSlider
                 }
                 else
                 {
-                    // Offset grows by Width/20 per step. With Width 400 and step 15, num is -5 *
+                    // Offset grows by Width/20 per step. With Width 400 and step 15, offset is -5 *
                     // 20 = -100: the old picture is drawn from x=-100 and the new one from x=300.
                     // Any remainder of Width/20 leaves a small gap at the end, which the step-zero
                     // full draw covers.
-                    Int32 num = (-1 * (20 - animationStep)) * (Width / 20);
-                    graphics.DrawImage(PGGinfo[previousIndex].GGImage, new Rectangle(num, 0, Width, Height));
-                    graphics.DrawImage(PGGinfo[currentIndex].GGImage, new Rectangle(Width + num, 0, Width, Height));
+                    Int32 offset = (-1 * (20 - animationStep)) * (Width / 20);
+                    graphics.DrawImage(PGGinfo[previousIndex].GGImage, new Rectangle(offset, 0, Width, Height));
+                    graphics.DrawImage(PGGinfo[currentIndex].GGImage, new Rectangle(Width + offset, 0, Width, Height));
                 }
             }
             graphics.DrawImage(arrowImage, leftArrowRect);
