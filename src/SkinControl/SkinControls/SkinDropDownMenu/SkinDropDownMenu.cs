@@ -11,8 +11,8 @@ namespace SkinControl.SkinControl.SkinControls.SkinDropDownMenu
         private List<SkinDropDownMenuItem> _items;
         private int _leftPadding;
         
-        private Image _image1;
-        private Image _image2;
+        private Image _arrowLeft2;
+        private Image _arrowLeft3;
         private bool _isOpen;
 
         public string Text
@@ -50,8 +50,8 @@ namespace SkinControl.SkinControl.SkinControls.SkinDropDownMenu
 
         public SkinDropDownMenu()
         {
-            _image1 = RenderHelper.GetImageFormResourceStream("SkinControl.Image.Icons.arrowLeft2.png");
-            _image2 = RenderHelper.GetImageFormResourceStream("SkinControl.Image.Icons.arrowLeft3.png");
+            _arrowLeft2 = RenderHelper.GetImageFormResourceStream("SkinControl.Image.Icons.arrowLeft2.png");
+            _arrowLeft3 = RenderHelper.GetImageFormResourceStream("SkinControl.Image.Icons.arrowLeft3.png");
             
             SetStyles();
         }
@@ -85,9 +85,7 @@ namespace SkinControl.SkinControl.SkinControls.SkinDropDownMenu
         {
             if (this.BackgroundImage != null)
             {
-                Rectangle size = new Rectangle(0, 0, this.Width, this.Height);
-
-                pe.Graphics.DrawImage(this.BackgroundImage, size);
+                pe.Graphics.DrawImage(this.BackgroundImage, new Rectangle(0, 0, this.Width, this.Height));
             }
 
             SolidBrush brushForeColor = new SolidBrush(this.ForeColor);
@@ -109,7 +107,7 @@ namespace SkinControl.SkinControl.SkinControls.SkinDropDownMenu
                     Point origin = this.FindForm().PointToClient(this.PointToScreen(Point.Empty));
                     g.TranslateTransform(origin.X, origin.Y);
                     
-                    foreach (var value in Items)
+                    foreach (var item in Items)
                     {
                         // Rows start at Height, below the control's own bounds, so they are drawn
                         // with the form's Graphics rather than pe.Graphics. E.g. Height 30,
@@ -117,12 +115,12 @@ namespace SkinControl.SkinControl.SkinControls.SkinDropDownMenu
                         Rectangle rect = new Rectangle(LeftPadding, Height + counter * ItemHeigth, Width, ItemHeigth);
                         // The row rectangle is stored on the item again on every paint while the
                         // menu is open.
-                        value.Rectang = rect;
+                        item.Rectang = rect;
 
-                        g.FillRectangle(brushBackColor, value.Rectang);
+                        g.FillRectangle(brushBackColor, item.Rectang);
                         // The row text is centred using the caption's measured height, not each
                         // item's own text.
-                        g.DrawString(value.Text, this.Font, brushForeColor, new Point(LeftPadding,
+                        g.DrawString(item.Text, this.Font, brushForeColor, new Point(LeftPadding,
                             Height + counter * ItemHeigth + (int)(ItemHeigth - sizeF.Height) / 2));
 
                         counter++;
